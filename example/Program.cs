@@ -43,13 +43,14 @@ public static class Program
     public static void Command(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        float seconds = Step;
         try
         {
             switch (words[0])
             {
                 case "wait":
-                    Run(Number(words[1]));
-                    return;
+                    seconds = Number(words[1]);
+                    break;
                 case "click":
                     Engine.click = true;
                     break;
@@ -58,10 +59,9 @@ public static class Program
                     script.GetType().GetMethod(words[1]).Invoke(script, null);
                     break;
                 case "key":
+                    seconds = Number(words[2]);
                     Engine.keys.Add(words[1]);
-                    Run(Number(words[2]));
-                    Engine.keys.Remove(words[1]);
-                    return;
+                    break;
                 case "tilt":
                     Input.gyro.attitude = Quaternion.Euler(Number(words[1]), Number(words[2]), Number(words[3]));
                     break;
@@ -88,7 +88,13 @@ public static class Program
             Console.WriteLine("cannot do: " + line);
             return;
         }
-        Run(Step);
+        Run(seconds);
+        Engine.keys.Clear();
+        // A level asked for in the last frame is shown at once.
+        if (Application.isLoadingLevel)
+        {
+            Run(Step);
+        }
     }
 
     static float Number(string word)

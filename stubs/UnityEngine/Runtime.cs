@@ -79,6 +79,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string loadedLevelName { get; internal set; }
+        public static bool isLoadingLevel => Engine.nextLevel != null;
 
         /// <summary>
         /// The level is built at the start of the next frame.

@@ -227,14 +227,19 @@ public class GameTests
         Assert.Equal((deadlines - 1, 98), (Count("ddl"), PlayerPrefs.GetInt("hair")));
     }
 
-    [Fact]
-    public void EndShowsTheResultsAndAClickAfterTheDelayLoadsRanking()
+    static void LoadResults(string level)
     {
         PlayerPrefs.SetInt("hair", 88);
         PlayerPrefs.SetFloat("GPA", 4.76f);
         PlayerPrefs.SetInt("club", 15);
-        Load("End");
+        Load(level);
         Assert.Equal(("88", "4.8", "15"), (Label("T_hair"), Label("T_GPA"), Label("T_Club")));
+    }
+
+    [Fact]
+    public void EndShowsTheResultsAndAClickAfterTheDelayLoadsRanking()
+    {
+        LoadResults("End");
         Play("wait 0.4", "click");
         Assert.Equal("Ranking", Application.loadedLevelName);
     }
@@ -242,11 +247,7 @@ public class GameTests
     [Fact]
     public void RankingShowsTheResultsAndItsButtonsWork()
     {
-        PlayerPrefs.SetInt("hair", 88);
-        PlayerPrefs.SetFloat("GPA", 4.76f);
-        PlayerPrefs.SetInt("club", 15);
-        Load("Ranking");
-        Assert.Equal(("88", "4.8", "15"), (Label("T_hair"), Label("T_GPA"), Label("T_Club")));
+        LoadResults("Ranking");
         Play("press AgainBtn");
         Assert.Equal(("gradeOne", 88), (Application.loadedLevelName, PlayerPrefs.GetInt("hair")));
         Load("Ranking");

@@ -132,11 +132,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
 
-        public T GetComponent<T>()
-        {
-            return gameObject.GetComponent<T>();
-        }
-
         internal Component CopyTo(GameObject owner)
         {
             Component copy = (Component)MemberwiseClone();

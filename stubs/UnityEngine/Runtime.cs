@@ -2,6 +2,7 @@
 // components that the scripts use. Nothing is drawn and no physics runs: velocity is only stored,
 // collisions are handed in by the host, and the host sets the gyroscope's attitude.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -140,7 +141,7 @@ namespace UnityEngine
         /// <summary>
         /// The first active camera tagged "MainCamera".
         /// </summary>
-        public static Camera main => System.Linq.Enumerable.FirstOrDefault(GameObject.FindGameObjectsWithTag("MainCamera"))?.GetComponent<Camera>();
+        public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").FirstOrDefault()?.GetComponent<Camera>();
     }
 
     public class Canvas : Behaviour

@@ -15,7 +15,7 @@ public class chara : MonoBehaviour {
 
     private Rigidbody2D chara_Rb;//这个游戏对象本来的Rigidbody
     private bool gyinfo;//判断是否能使用陀螺仪
-    private Gyroscope go;//启用陀螺仪的变量
+    private Gyroscope gyro;//启用陀螺仪的变量
     private float gyroX;//陀螺仪计算变量，X轴
     private float gyroY;//陀螺仪计算变量，Y轴
     private float gyroZ;//陀螺仪计算变量，Z轴
@@ -32,8 +32,8 @@ public class chara : MonoBehaviour {
     // Use this for initialization
     void Start () {
         gyinfo = SystemInfo.supportsGyroscope;
-        go = Input.gyro;
-        go.enabled = true;
+        gyro = Input.gyro;
+        gyro.enabled = true;
         chara_Rb = this.gameObject.GetComponent<Rigidbody2D>();
         // Axis comes from the saved setting; c_option may overwrite it later.
         axis = PlayerPrefs.GetInt("axis");
@@ -47,12 +47,12 @@ public class chara : MonoBehaviour {
 
     private void move()//陀螺仪使用的函数
     {
-        gyroX = go.attitude.eulerAngles.x;
-        gyroY = go.attitude.eulerAngles.y;
-        gyroZ = go.attitude.eulerAngles.z;
+        gyroX = gyro.attitude.eulerAngles.x;
+        gyroY = gyro.attitude.eulerAngles.y;
+        gyroZ = gyro.attitude.eulerAngles.z;
         if (showPara)
         {
-            ParaText.text = "X:" + go.attitude.eulerAngles.x + " Y:" + go.attitude.eulerAngles.y + " Z:" + go.attitude.eulerAngles.z;
+            ParaText.text = "X:" + gyro.attitude.eulerAngles.x + " Y:" + gyro.attitude.eulerAngles.y + " Z:" + gyro.attitude.eulerAngles.z;
         }
             // Left and right are checked separately, so if both hold in one frame the right branch
             // runs last and wins.

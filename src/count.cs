@@ -11,7 +11,7 @@ public class count : MonoBehaviour {
 
     private float GPA = 5f;//绩点
     private bool gyinfo;
-    private Gyroscope go;
+    private Gyroscope gyro;
     public Animator a_GPA;
     public Animator a_Club;
     private bool isGPA = false;
@@ -22,8 +22,8 @@ public class count : MonoBehaviour {
     // Use this for initialization
     void Start () {
         gyinfo = SystemInfo.supportsGyroscope;
-        go = Input.gyro;
-        go.enabled = true;
+        gyro = Input.gyro;
+        gyro.enabled = true;
     }
 	
 	// Update is called once per frame

@@ -89,8 +89,8 @@ public class gradeOne : MonoBehaviour {
 
     void newPan()
     {
-        float seed = Random.Range(-6f, 6f);
-        Instantiate(pan, new Vector3(seed, 7, 0), Quaternion.AngleAxis(Random.Range(-1.0f,1.0f), transform.right));
+        float panX = Random.Range(-6f, 6f);
+        Instantiate(pan, new Vector3(panX, 7, 0), Quaternion.AngleAxis(Random.Range(-1.0f,1.0f), transform.right));
     }
 
     private float sceneTimeCount = 0;//场景合计计时

@@ -62,10 +62,9 @@ public class chara : MonoBehaviour {
                 float addSpeed = gyroX * 0.5f + Mathf.Abs(gyroZ - 90) - 10;
                 if (addSpeed < 0)
                     addSpeed = 0;
-                Vector2 thisSpeed = chara_Rb.velocity;
                 // Reversing direction replaces the velocity instead of adding to it, so the turn
                 // is immediate.
-                if (thisSpeed.x > 0)
+                if (chara_Rb.velocity.x > 0)
                 {
                     chara_Rb.velocity = new Vector2(-(speed + addSpeed * 0.1f), 0);
                 }
@@ -73,10 +72,9 @@ public class chara : MonoBehaviour {
                 {
                     chara_Rb.velocity += new Vector2(-(speed + addSpeed * 0.1f), 0);
                 }
-                Vector2 charaSpeed = chara_Rb.velocity;
                 // Horizontal speed is capped at four times the base speed; the vertical component
                 // is always zeroed.
-                if (charaSpeed.x < -speed * 4)
+                if (chara_Rb.velocity.x < -speed * 4)
                 {
                     chara_Rb.velocity = new Vector2(-speed * 4, 0);
                 }
@@ -87,8 +85,7 @@ public class chara : MonoBehaviour {
                 float addSpeed = (gyroX - 270) * 0.5f + Mathf.Abs(gyroZ - 90) - 10;
                 if (addSpeed < 0)
                     addSpeed = 0;
-                Vector2 thisSpeed = chara_Rb.velocity;
-                if (thisSpeed.x < 0)
+                if (chara_Rb.velocity.x < 0)
                 {
                     chara_Rb.velocity = new Vector2(speed + addSpeed * 0.1f, 0);
                 }
